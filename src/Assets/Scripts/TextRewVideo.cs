@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class TextRewVideo : MonoBehaviour {
+
+	public void HideGO()
+	{
+		gameObject.SetActive (false);
+	}
+}
