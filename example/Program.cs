@@ -19,7 +19,11 @@ public static class Program {
 		SceneManager.Frame ();
 		string line;
 		while ((line = Console.ReadLine ()) != null) {
-			Do (line);
+			try {
+				Do (line);
+			} catch (Exception e) {
+				Console.WriteLine ("Error: " + (e.InnerException ?? e).Message);
+			}
 		}
 	}
 
@@ -38,28 +42,28 @@ public static class Program {
 		Add<GameController> ("GameController");
 		var menu = Add<MainMenu> ("MainMenu");
 		menu._sfxClick = Sound (menu);
-		menu._txtScore = Txt ("Score");
+		menu._txtScore = Add<Text> ("Score");
 		var push = Add<PushLevel> ("PushLevel");
-		push._push = Txt ("LevelBadge").gameObject;
+		push._push = Add<Text> ("LevelBadge").gameObject;
 		push.price = Shop ("level", i => menu.NewGame (i));
 		var sound = Add<SoundOptions> ("Sound");
 		sound.img = sound.gameObject.AddComponent<Image> ();
 		sound._spOn = new Sprite { name = "sound-on" };
 		sound._spOff = new Sprite { name = "sound-off" };
-		Click (sound, menu.PlayClickSound, sound.ChangeSound);
+		Click (sound.gameObject, menu.PlayClickSound, sound.ChangeSound);
 		var blood = Add<BloodBtn> ("Blood");
 		Add<Text> ("BloodState", blood.gameObject);
-		Click (blood, menu.PlayClickSound, blood.ChangeSlowMo);
+		Click (blood.gameObject, menu.PlayClickSound, blood.ChangeSlowMo);
 		Btn ("Style", menu.PlayClickSound, () => menu.ChangeStyle (1)).gameObject.AddComponent<ButtonEffect> ();
 		Btn ("ClearSave", menu.PlayClickSound, menu.ClearSave);
 		Btn ("Exit", menu.PlayClickSound, menu.ExitGame);
 		var link = Add<LinkButton> ("Like");
 		link.URL = "https://www.facebook.com/stickmandestruction";
-		Click (link, link.OnClick);
+		Click (link.gameObject, link.OnClick);
 		var more = Add<AdsBtn> ("MoreGames");
-		Click (more, more.OprnUrl);
+		Click (more.gameObject, more.OprnUrl);
 		foreach (var key in new[] { "play", "levels", "sound" }) {
-			Txt (key + "Label").gameObject.AddComponent<LocaleString> ().Key = key;
+			Add<Text> (key + "Label").gameObject.AddComponent<LocaleString> ().Key = key;
 		}
 		var tractor = Obj ("Tractor");
 		Add<TracktorMenu> ("Body", tractor);
@@ -90,20 +94,20 @@ public static class Program {
 		Btn ("Restart", menu.PlayClickSound, menu.RestartGame);
 		Btn ("Menu", menu.PlayClickSound, menu.BackMenu);
 		Btn ("Exit", menu.PlayClickSound, menu.ExitGame);
-		Txt ("Total").gameObject.AddComponent<ScoreTotal> ();
-		Txt ("Current").gameObject.AddComponent<ScoreTotal> ().isCurrentScore = true;
+		Add<Text> ("Total").gameObject.AddComponent<ScoreTotal> ();
+		Add<Text> ("Current").gameObject.AddComponent<ScoreTotal> ().isCurrentScore = true;
 		var push = Add<PushVehicle> ("PushVehicle");
-		push._push = Txt ("VehicleBadge").gameObject;
+		push._push = Add<Text> ("VehicleBadge").gameObject;
 		push.price = Shop ("vehicle", i => cars.AddCar (i));
 		var rewarded = Add<RewardedBtn> ("Rewarded");
 		var text = Add<TextRewVideo> ("RewardText");
 		text.gameObject.AddComponent<Text> ().text = "+500";
-		Click (text, text.HideGO);
+		Click (text.gameObject, text.HideGO);
 		text.gameObject.SetActive (false);
 		rewarded._txt_rewarded = text.gameObject;
-		Click (rewarded, rewarded.ShowRewarded_video);
+		Click (rewarded.gameObject, rewarded.ShowRewarded_video);
 		var back = Add<lvlButton> ("lvlButton");
-		Click (back, back.LoadLevel);
+		Click (back.gameObject, back.LoadLevel);
 	}
 
 	// the shop: buttons name1…name9, each under a lock (ButtonLevel) with its price text and animator; the purchase panel
@@ -116,7 +120,7 @@ public static class Program {
 			var lck = Add<ButtonLevel> (item.name + "Lock", item);
 			lck.Name = item.name;
 			lck.price = prices [i];
-			Click (lck, lck.ConfirmBuy);
+			Click (lck.gameObject, lck.ConfirmBuy);
 			Add<Text> (item.name + "Price", lck.gameObject);
 			Add<Animator> (item.name + "Shine", lck.gameObject);
 		}
@@ -143,15 +147,12 @@ public static class Program {
 	static T Add<T> (string name, GameObject parent = null) where T : Component {
 		return Obj (name, parent).AddComponent<T> ();
 	}
-	static Text Txt (string name) {
-		return Add<Text> (name);
-	}
 	static AudioClip Sound (Component c) {
 		c.gameObject.AddComponent<AudioSource> ();
 		return new AudioClip { name = "click" };
 	}
-	static Button Click (Object o, params UnityAction[] calls) {
-		var b = ((o as Component)?.gameObject ?? (GameObject)o).AddComponent<Button> ();
+	static Button Click (GameObject o, params UnityAction[] calls) {
+		var b = o.AddComponent<Button> ();
 		foreach (var call in calls) {
 			b.onClick.AddListener (call);
 		}
@@ -174,8 +175,10 @@ public static class Program {
 			return;
 		}
 		if (w [0] == "frames") {
-			for (int i = int.Parse (w [1]); i > 1; i--) SceneManager.Frame ();
-		} else if (w [0] == "touch") {
+			for (int i = int.Parse (w [1]); i > 0; i--) SceneManager.Frame ();
+			return;
+		}
+		if (w [0] == "touch") {
 			Input.touches = new[] { new Touch { phase = TouchPhase.Began } };
 		} else {
 			var o = w.Length > 1 ? Find (w [1]) : null;

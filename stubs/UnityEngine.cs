@@ -90,7 +90,7 @@ namespace UnityEngine {
 
 		public void SetActive (bool on) {
 			active = on;
-			Wake ();
+			if (on) Wake ();
 		}
 
 		public Component AddComponent (Type t) {
