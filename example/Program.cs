@@ -107,6 +107,7 @@ public static class Program {
 		rewarded._txt_rewarded = text.gameObject;
 		Click (rewarded.gameObject, rewarded.ShowRewarded_video);
 		var back = Add<lvlButton> ("lvlButton");
+		back.sceneIndex = 1;
 		Click (back.gameObject, back.LoadLevel);
 	}
 

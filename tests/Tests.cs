@@ -307,5 +307,9 @@ public class Jobs {
 		Load (2);
 		Run ("click lvlButton");
 		Assert.Equal (1, Application.loadedLevel);
+		Load (2);
+		Find<lvlButton> ().sceneIndex = 2;
+		Run ("click lvlButton");
+		Assert.Equal (2, Application.loadedLevel);
 	}
 }

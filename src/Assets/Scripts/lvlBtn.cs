@@ -10,6 +10,6 @@ public class lvlButton : MonoBehaviour {
 	public int sceneIndex;
 
 	public void LoadLevel() {
-		SceneManager.LoadScene (1);
+		SceneManager.LoadScene (sceneIndex);
 	}
 }
