@@ -21,7 +21,7 @@ public class LinkButton : MonoBehaviour
 
 	public void OnClick()
 	{
-		if (type == 0) {
+		if (type == Types.LikeButton) {
 		}
 		Application.OpenURL (URL);
 	}
