@@ -11,10 +11,10 @@ using Object = UnityEngine.Object;
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
 // the game's scripts in the example's scenes, driven by its commands; each test starts from a clean player
-public class Jobs {
+public class GameTests {
 	readonly StringWriter output = new StringWriter ();
 
-	public Jobs () {
+	public GameTests () {
 		Application.Unload ();
 		PlayerPrefs.DeleteAll ();
 		Time.timeScale = 1f;
